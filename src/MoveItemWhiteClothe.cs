@@ -1,0 +1,58 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// White garment, mirroring the coloured one with the white basket and the "白色衣服" washer load.
+/// </summary>
+public class MoveItemWhiteClothe : MoveItemBase
+{
+    private void OnMouseDown()
+    {
+        Singleton<Finger_Tips>.Instance.CloseFinger();
+    }
+
+    protected override void OnMouseUp()
+    {
+        if (!IsTrue && IsCanMove)
+        {
+            transform.DOMove(StartPos, 0.5f).onComplete = OnMoveComplete;
+            transform.DOScale(OriginScale, 0.5f);
+            // Disabled while returning so it can't land in a basket mid-flight.
+            transform.GetComponent<PolygonCollider2D>().enabled = false;
+        }
+    }
+
+    private void OnMoveComplete()
+    {
+        transform.GetComponent<PolygonCollider2D>().enabled = true;
+    }
+
+    protected override void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.CompareTag("BaiKuangCol"))
+        {
+            IsCanMove = false;
+            IsTrue = true;
+            Debug.Log("衣服掉入框音效");
+            //音频
+            Singleton<AudioManager>.Instance.PlayEffect("叠衣服1");
+
+            transform.DOMove(collision.transform.Find("Pos").transform.position, 1);
+            transform.DOScale(0, 1.5f);
+            transform.GetComponent<SpriteRenderer>().DOFade(0, 1.5f);
+            MessageCenter.DispatchMessage("衣服分类", new MessageEntity("White"));
+        }
+        
+        if (collision.CompareTag("XiYiJiCol") && gameObject.name == "白色衣服")
+        {
+            Debug.Log("衣服放入洗衣机音效");
+            //音频
+            Singleton<AudioManager>.Instance.PlayEffect("叠衣服3");
+
+            IsCanMove = false;
+            transform.position = collision.transform.position;
+            MessageCenter.DispatchMessage("洗衣服", new MessageEntity("White"));
+            Destroy(gameObject, 0.4f);
+        }
+    }
+}
