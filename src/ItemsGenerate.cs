@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Rendering;
 
 /// <summary>
 /// Kinds of input a step can ask of the player, from four swipes to two rotations and a long press.

@@ -6,7 +6,6 @@ using System.IO;
 /// <summary>
 /// 物理消消乐数据配置
 /// </summary>
-using GameSpace;
 using System.Text;
 
 [System.Serializable]

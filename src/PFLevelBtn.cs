@@ -1,5 +1,4 @@
 using DragonBones;
-using GameSpace;
 using UnityEngine;
 using UnityEngine.UI;
 
