@@ -97,10 +97,9 @@ public class BasketBallMgr : MonoBehaviour
     /// </summary>
     private void Init()
     {
-        // A saved level outside 1..9 is reset to 1, so level 10 is never kept and play loops back
-        // to 1.
+        // A saved level outside 1..10 is reset to 1, so play loops back to 1 after level 10.
         if (PlayerPrefs.GetInt("CurLevel") <= 0 ||
-            PlayerPrefs.GetInt("CurLevel") >= 10)
+            PlayerPrefs.GetInt("CurLevel") > 10)
             PlayerPrefs.SetInt("CurLevel", 1);
 
         _curLevel = PlayerPrefs.GetInt("CurLevel");

@@ -18,13 +18,14 @@ public class BasketMove : MonoBehaviour
 
     void Start()
     {
-        // The start point is read in Start, while MoveX/MoveY are called in the same frame as
-        // Instantiate. The moves therefore rely on _originPos being set by then.
+        // MoveHorizontal/MoveVertical are called in the same frame as Instantiate, before Start,
+        // so each move also reads the start point itself.
         _originPos = transform.position;
     }
 
     public void MoveHorizontal()
     {
+        _originPos = transform.position;
         float dis = _originPos.x + Random.Range(-0.8f, -1.5f);
         // The offset is -0.8 to -1.5, so it is never under 0.5 and this check never returns.
         if (Mathf.Abs((dis - _originPos.x)) < 0.5f)
@@ -34,6 +35,7 @@ public class BasketMove : MonoBehaviour
 
     public void MoveVertical()
     {
+        _originPos = transform.position;
         float dis = _originPos.y + Random.Range(-0.8f, 0.8f);
         if (Mathf.Abs((dis - _originPos.y)) < 0.3f)
             return;

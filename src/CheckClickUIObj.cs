@@ -13,10 +13,9 @@ public static class CheckClickUIObj
     /// </summary>
     public static bool CheckIsClickUIObj()
     {
-        // True only when both of the first two touches are over UI; GetTouch throws when fewer
-        // than two touches exist.
-        return EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId)
-            && EventSystem.current.IsPointerOverGameObject(Input.GetTouch(1).fingerId);
+        // True when the first touch, if there is one, is over UI.
+        return Input.touchCount > 0
+            && EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId);
     }
 
     public static bool CheckGuiRaycastObjects()

@@ -28,6 +28,11 @@ public class PFLevelBtn : MonoBehaviour
         _index = LevelIndex - 1;
         _star = Singleton<PFJsonConfig>.Instance.LoadJson().PFDatas[_index].Star;
         _btn = GetComponent<Button>();
+        _btn.onClick.AddListener(() =>
+        {
+            PlayerPrefs.SetInt("PFLevelIndex", _index);
+            NormalSingleton<SceneMgr>.Instance.LoadNextScene("物理消消乐");
+        });
         _btnDB = transform.GetComponentInChildren<UnityArmatureComponent>();
         // The slot frame is picked by LevelIndex to show this level's number.
         _btnDB.armature.GetSlot("0").displayIndex = LevelIndex;

@@ -142,6 +142,8 @@ public class PFMgr : MonoBehaviour {
             _index = 0;
         }
         PlayerPrefs.SetInt("PFLevelIndex", _index);
+        // The next level's button plays its unlock once (2), unless it is already unlocked.
+        if (PlayerPrefs.GetInt("PFLevelBtn" + _index) < 2) PlayerPrefs.SetInt("PFLevelBtn" + _index, 2);
         FailCount = 0;
         PFUI.IsHelp = false;
     }

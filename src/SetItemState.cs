@@ -52,6 +52,10 @@ public class SetItemState : MonoBehaviour
         if (_score >= 14)
         {
             MessageCenter.DispatchMessage("FINISH_LEVEL");
+            Singleton<WaitToDoSomething>.Instance.WaitForTimeToDo(3, () =>
+            {
+                MessageCenter.DispatchMessage("PLAY_GAMEEND_ANIM", new MessageEntity("整理房间"));
+            });
         }
         
         // Value[0] must be the picked-up GameObject carrying an Item component; go and item are

@@ -99,7 +99,7 @@ public class UIBasketBallMgr : MonoBehaviour
     {
         if (isNextLevel)
         {
-            // The level is saved before the reload. BasketBallMgr.Init then reads it and wraps 10
+            // The level is saved before the reload. BasketBallMgr.Init then reads it and wraps 11
             // back to 1.
             PlayerPrefs.SetInt("CurLevel", _curLevel += 1);
             if(!isGetFourLetters)
