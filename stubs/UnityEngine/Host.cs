@@ -70,6 +70,7 @@ namespace UnityEngine
         /// <summary>A UI click on the active object of that name; false when there is none.</summary>
         public static bool Click(string name)
         {
+            Runtime.StartPending();
             var go = GameObject.Find(name);
             if (go == null) return false;
             var data = new PointerEventData(EventSystem.current) { position = Input.mousePosition };
@@ -82,6 +83,7 @@ namespace UnityEngine
         /// <summary>A message from the Android side, as UnitySendMessage does.</summary>
         public static bool Send(string objectName, string method, object arg = null)
         {
+            Runtime.StartPending();
             var go = GameObject.Find(objectName);
             if (go == null) return false;
             go.SendMessage(method, arg);

@@ -275,8 +275,7 @@ namespace UnityEngine
         {
             Time.BeginFrame();
             Input.BeginFrame();
-            foreach (var b in Behaviours().Where(b => !b.started && b.enabled).ToList())
-                if (!b.destroyed && b.isActiveAndEnabled && !b.started) { b.started = true; Call(b, "Start"); }
+            StartPending();
             Physics2D.Step(Time.deltaTime);
             Input.SendMouseMessages();
             foreach (var b in Behaviours().ToList())
@@ -296,6 +295,13 @@ namespace UnityEngine
                 if (!b.destroyed && b.started && b.isActiveAndEnabled) Call(b, "LateUpdate");
             foreach (var d in _destroys.Where(d => d.at <= Time.time + 1e-5f).ToList()) { _destroys.Remove(d); DestroyNow(d.obj); }
             if (PendingScene != null) { var s = PendingScene; PendingScene = null; LoadScene(s); }
+        }
+
+        /// <summary>Start before a behaviour's first Update (and before input reaches a new scene).</summary>
+        internal static void StartPending()
+        {
+            foreach (var b in Behaviours().Where(b => !b.started && b.enabled).ToList())
+                if (!b.destroyed && b.isActiveAndEnabled && !b.started) { b.started = true; Call(b, "Start"); }
         }
 
         static IEnumerable<MonoBehaviour> Behaviours() =>

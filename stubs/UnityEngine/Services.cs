@@ -106,10 +106,11 @@ namespace UnityEngine
                 foreach (var c in _mouseTargets) Runtime.Send(c.gameObject, "OnMouseDown", null, true);
             }
             else if (Pressed)
-                foreach (var c in _mouseTargets.Where(c => c)) Runtime.Send(c.gameObject, "OnMouseDrag", null, true);
+                foreach (var c in _mouseTargets.Where(c => c && c.gameObject.activeInHierarchy)) Runtime.Send(c.gameObject, "OnMouseDrag", null, true);
             if (_up)
             {
-                foreach (var c in _mouseTargets.Where(c => c)) Runtime.Send(c.gameObject, "OnMouseUp", null, true);
+                // As in Unity, no message reaches an object deactivated while it was held.
+                foreach (var c in _mouseTargets.Where(c => c && c.gameObject.activeInHierarchy)) Runtime.Send(c.gameObject, "OnMouseUp", null, true);
                 _mouseTargets.Clear();
             }
         }
