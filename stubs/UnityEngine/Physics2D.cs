@@ -114,13 +114,14 @@ namespace UnityEngine
                 foreach (var rb in bodies) Move(rb, dt, all);
             }
             var now = new HashSet<(Collider2D, Collider2D)>();
-            for (int i = 0; i < all.Count; i++)
-                for (int j = i + 1; j < all.Count; j++)
+            var info = all.Select(c => (c, b: c.bounds, rb: c.attachedRigidbody)).ToList();
+            for (int i = 0; i < info.Count; i++)
+                for (int j = i + 1; j < info.Count; j++)
                 {
-                    Collider2D a = all[i], b = all[j];
-                    Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    var (a, ba, ra) = info[i];
+                    var (b, bb, rb) = info[j];
                     if (ra == null && rb == null || ra != null && ra == rb) continue;
-                    if (Touch(a.bounds, b.bounds)) now.Add((a, b));
+                    if (Touch(ba, bb)) now.Add((a, b));
                 }
             foreach (var p in now.Where(p => !_contacts.Contains(p)).ToList()) Contact(p.Item1, p.Item2, true);
             foreach (var p in _contacts.Where(p => !now.Contains(p)).ToList()) Contact(p.Item1, p.Item2, false);
