@@ -16,7 +16,7 @@ public abstract class Game : System.IDisposable
     {
         Host.Reset();
         Host.Quiet = true;
-        Host.DataPath = Path.Combine(Path.GetTempPath(), "kids-housework-tests");
+        Host.DataPath = Path.Combine(Path.GetTempPath(), "kids-housework-tests-" + System.Environment.ProcessId);
         if (Directory.Exists(Host.DataPath)) Directory.Delete(Host.DataPath, true);
         Directory.CreateDirectory(Host.DataPath);
         foreach (var t in new[] { typeof(EntranceMgr), typeof(PFMgr), typeof(PFUI) })
