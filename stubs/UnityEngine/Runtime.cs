@@ -310,7 +310,9 @@ namespace UnityEngine
         /// <summary>Forgets every object, timer and scene (the host's reset between runs).</summary>
         internal static void Reset()
         {
-            foreach (var go in _objects.Where(o => o.transform.parent == null).ToList()) DestroyNow(go);
+            // What an OnDestroy makes while the scene goes (a singleton asked for again) goes too.
+            for (int pass = 0; pass < 5 && _objects.Count > 0; pass++)
+                foreach (var go in _objects.Where(o => o.transform.parent == null).ToList()) DestroyNow(go);
             _objects.Clear(); _coroutines.Clear(); _invokes.Clear(); _destroys.Clear();
             Scenes.Clear(); ActiveScene = ""; PendingScene = null; Building = false;
         }
