@@ -6,12 +6,6 @@ using UnityEngine;
 /// </summary>
 public class TipsManager : Singleton<TipsManager>
 {
-    /// <summary>
-    /// 提示标记预制体，未设置时用一个带 SpriteRenderer 的空物体
-    /// </summary>
-    [SerializeField]
-    private GameObject _prefabTips;
-
     private readonly List<GameObject> _tips = new List<GameObject>();
 
     /// <summary>
@@ -65,17 +59,8 @@ public class TipsManager : Singleton<TipsManager>
 
     GameObject CreateTip(int type)
     {
-        GameObject tip;
-        if (_prefabTips != null)
-        {
-            tip = Instantiate(_prefabTips);
-        }
-        else
-        {
-            tip = new GameObject();
-            tip.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprite/Tips" + type);
-        }
-        tip.name = "Tips";
+        GameObject tip = new GameObject("Tips");
+        tip.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprite/Tips" + type);
         // Markers left by an earlier scene are gone (destroyed with their targets).
         _tips.RemoveAll(t => t == null);
         _tips.Add(tip);
