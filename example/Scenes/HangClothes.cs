@@ -12,7 +12,7 @@ public static partial class Scenes
     {
         Kit.Camera();
         // The hint goes from the first garment up to its place at (-6, 1.2).
-        ClothesFingerTips(-6, -2.5f);
+        Kit.FingerTips(-6, -2.5f);
 
         var line = Kit.Obj("绳子");
         var colorful = Kit.Obj("彩色衣服");

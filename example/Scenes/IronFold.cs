@@ -46,9 +46,7 @@ public static partial class Scenes
         Kit.Add<TangDieMgr>(Kit.Obj("TangDieMgr"), "_clothes", clothes, "_dieClotheObj", fold, "_dieClothes", folded);
 
         // The finger hint starts on the iron and moves to the clothe.
-        var tips = Kit.Obj("Finger_Tips", (Transform)null, 2, -4);
-        Kit.Sprite("Finger", tips.transform, 0, 0);
-        tips.AddComponent<Finger_Tips>();
+        Kit.FingerTips(2, -4);
         Kit.Obj("Tips_Touch").AddComponent<Tips_Touch>();
         PauseMenu();
     }

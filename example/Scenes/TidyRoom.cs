@@ -49,9 +49,7 @@ public static partial class Scenes
         }
 
         // Hint: a finger that slides from the first item towards its place.
-        var finger = Kit.Obj("Finger_Tips", (Transform)null, TidyItems[0].x, TidyItems[0].y);
-        Kit.Sprite("Finger", finger.transform, 0, 0);
-        finger.AddComponent<Finger_Tips>();
+        Kit.FingerTips(TidyItems[0].x, TidyItems[0].y);
 
         // DaBao: Head explains, Body laughs.
         var dabao = Kit.Obj("DaBao", room, 0, -1.5f);

@@ -12,7 +12,7 @@ public static partial class Scenes
     {
         Kit.Camera();
         Kit.Obj("TipsManager").AddComponent<TipsManager>();
-        ClothesFingerTips(-7, 1.5f);
+        Kit.FingerTips(-7, 1.5f);
 
         // Sorting: the hint goes from the first coloured garment to the coloured basket at (7, -2.4).
         var sort = Kit.Obj("衣服分类");
@@ -52,14 +52,6 @@ public static partial class Scenes
             "_whiteTrans", white.transform, "_colorTrans", color.transform, "_colTrans", door.transform,
             "_gaiZi", gaiZi, "_xiYiYe", xiYiYe, "_startObj", start);
         PauseMenu();
-    }
-
-    /// <summary>The hint hand (Finger_Tips with its Finger), starting at that point.</summary>
-    static void ClothesFingerTips(float x, float y)
-    {
-        var tips = Kit.Obj("Finger_Tips", (Transform)null, x, y);
-        Kit.Sprite("Finger", tips.transform, 0, 0);
-        tips.AddComponent<Finger_Tips>();
     }
 
     /// <summary>A basket: a tagged trigger with the Pos the sorted clothes shrink into.</summary>
