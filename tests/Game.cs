@@ -28,6 +28,9 @@ public abstract class Game : System.IDisposable
     /// <summary>Loads a scene the way the game would reach it and lets it start.</summary>
     protected static void Load(string scene) { Host.LoadScene(scene); Host.Step(); }
 
+    /// <summary>Enters a game scene from 入口, so that GameEnd (kept across scenes) is there for its end animation.</summary>
+    protected static void Enter(string scene) { Load("入口"); Load(scene); }
+
     protected static bool Logged(string line) => Host.Lines.Contains(line);
     protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
     protected static GameObject Find(string name) => GameObject.Find(name);

@@ -4,7 +4,6 @@ using Xunit;
 public class IronAndToiletTests : Game
 {
     /// <summary>Enters the scene from 入口, so GameEnd (kept across loads) plays the end animation.</summary>
-    static void Enter(string scene) { Load("入口"); Host.LoadScene(scene); Host.Step(); }
 
     static void Swipe(float x, float y) { Host.Down(0, 0); Host.Move(x, y, 0.3f); Host.Up(); }
 

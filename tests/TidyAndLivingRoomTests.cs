@@ -9,9 +9,6 @@ public class TidyAndLivingRoomTests : Game
     static Vector2 Place(ItemType t) { var p = System.Array.Find(Scenes.TidyPlaces, q => q.type == t); return new Vector2(p.x, p.y); }
     static string Banner => Find("ItemName").GetComponentInChildren<Text>().text;
 
-    /// <summary>Loads 入口 first (GameEnd lives there and is kept), then the scene.</summary>
-    static void Enter(string scene) { Load("入口"); Load(scene); }
-
     [Fact]
     public void TidyRoomFourteenItemsPutAwayPlayTheEndAnimation()
     {
