@@ -3,7 +3,6 @@ using Xunit;
 
 public class IronAndToiletTests : Game
 {
-    /// <summary>Enters the scene from 入口, so GameEnd (kept across loads) plays the end animation.</summary>
 
     static void Swipe(float x, float y) { Host.Down(0, 0); Host.Move(x, y, 0.3f); Host.Up(); }
 
