@@ -3,7 +3,6 @@ using Xunit;
 
 public class IronAndToiletTests : Game
 {
-
     static void Swipe(float x, float y) { Host.Down(0, 0); Host.Move(x, y, 0.3f); Host.Up(); }
 
     /// <summary>Drags what rests at (x, y) along the given points, then lets go.</summary>
