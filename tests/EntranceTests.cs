@@ -81,6 +81,23 @@ public class EntranceTests : Game
     }
 
     [Fact]
+    public void ReturnInLevelSelectionReentersTheEntranceWhoseEndAnimationPlaysOnce()
+    {
+        Load("入口");
+        Host.Click("CartoonSkip");
+        Host.Click("StartButton");
+        Host.Click("PauseButton");
+        Host.Click("Return");
+        Assert.Equal("入口", Scene);
+        Assert.True(Find("StartCanvas").activeSelf);
+        Assert.Null(Find("CartoonCanvas"));
+        MessageCenter.DispatchMessage("PLAY_GAMEEND_ANIM", new MessageEntity("清洁厕所"));
+        Host.Wait(1);
+        Assert.Single(Object.FindObjectsOfType<Game_Animations>());
+        Assert.Equal(1, Host.Lines.Count(l => l == "清洁厕所1"));
+    }
+
+    [Fact]
     public void EscapeOpensTheExitDialogWhoseButtonsGoCloseAndQuit()
     {
         Load("入口");

@@ -11,7 +11,8 @@ public static partial class Scenes
         Kit.Obj("AudioManager").AddComponent<AudioManager>();
         Kit.Obj("UI_ShowAd").AddComponent<UI_ShowAd>();
         ExitDialog();
-        EndAnimations();
+        // GameEnd keeps itself across loads with no copy guard: built once a run.
+        if (GameObject.Find("GameEnd") == null) EndAnimations();
 
         var tg = Kit.Inactive(Kit.Canvas("TGCanvas"));
         var xy = Kit.Inactive(Kit.Canvas("XYCanvas"));

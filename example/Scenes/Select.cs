@@ -21,21 +21,21 @@ public static partial class Scenes
         Kit.Add<SelectGameMgr>(mgr, "_rectTrans", (RectTransform)content.transform,
             "_btnConfirm", Kit.Button("Confirm", canvas.transform, null, 0, -800),
             "_btnConfirm2", Kit.Button("Confirm2", canvas.transform, null, 300, -800));
-        PauseMenu();
+        PauseMenu("入口");
     }
 
     /// <summary>
     /// The pause menu every game scene adds: GameUI with its frame and pause button, the buttons
-    /// wired as the scene file would (Pause, Continue, Replay, Return to 关卡选择, audio toggles).
+    /// wired as the scene file would (Pause, Continue, Replay, Return to returnScene, audio toggles).
     /// </summary>
-    public static GameUI PauseMenu()
+    public static GameUI PauseMenu(string returnScene = "关卡选择")
     {
         var canvas = Kit.Canvas("GameUI");
         var ui = Kit.Inactive(Kit.Obj("PauseUI", canvas));
         var pause = Kit.Button("PauseButton", canvas.transform, () => GameUI.Instance.Pause(), -440, 860, 100, 100).gameObject;
         Kit.Button("Continue", ui.transform, () => GameUI.Instance.Continue(), 0, 200);
         Kit.Button("Replay", ui.transform, () => GameUI.Instance.Replay(), 0, 0);
-        Kit.Button("Return", ui.transform, () => GameUI.Instance.Return("关卡选择"), 0, -200);
+        Kit.Button("Return", ui.transform, () => GameUI.Instance.Return(returnScene), 0, -200);
         Kit.Button("BGM", ui.transform, () => Singleton<AudioManager>.Instance.OnClickBGM(), -250, -400);
         Kit.Button("Effect", ui.transform, () => Singleton<AudioManager>.Instance.OnClickEffect(), 0, -400);
         Kit.Button("Voice", ui.transform, () => Singleton<AudioManager>.Instance.OnClickVoice(), 250, -400);
