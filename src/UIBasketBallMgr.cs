@@ -167,7 +167,7 @@ public class UIBasketBallMgr : MonoBehaviour
         // The clean-shot grade also indexes _addTimeSprite, so it must be within that array's
         // length.
         ShowAddTime(((int)me.Value[0]));
-        Score();
+        OnScore(me);
     }
 
     /// <summary>

@@ -73,10 +73,12 @@ public class BasketballTests : Game
     }
 
     [Fact]
-    public void ReachingTheGoalSavesTheNextLevelAndReloads()
+    public void ReachingTheGoalWithACleanShotSavesTheNextLevelAndReloads()
     {
         StartRound();
-        for (int i = 0; i < 5; i++) Shoot(-0.6f);
+        for (int i = 0; i < 4; i++) Shoot(-0.6f);
+        Shoot(0);
+        Assert.Equal("5", Text("CurScore"));
         Assert.Equal(2, PlayerPrefs.GetInt("CurLevel"));
         Assert.True(Find("Victory").activeSelf);
         Host.Wait(4.5f);
