@@ -136,6 +136,8 @@ public class PFMgr : MonoBehaviour {
         // JudgeStar runs before the increment, so the stars are saved against the level just
         // finished.
         JudgeStar();
+        // The level just won shows its stars (3), unless it is already unlocked.
+        if (PlayerPrefs.GetInt("PFLevelBtn" + _index) < 2) PlayerPrefs.SetInt("PFLevelBtn" + _index, 3);
         _index++;
         // After the last level (index 14), progress wraps back to level 0.
         if(_index >= 15) {

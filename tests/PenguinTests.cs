@@ -85,6 +85,21 @@ public class PenguinTests : Game
     }
 
     [Fact]
+    public void TheFirstLevelWonShowsItsStarsOnItsButton()
+    {
+        PlayerPrefs.SetInt("PFLevelIndex", 0);
+        Load("物理消消乐");
+        for (int i = 0; i < 3; i++) Host.Tap(0, -10);
+        Host.Click("开始");
+        Drop(0);
+        Host.Wait(19);
+        Assert.True(Find("NextUI").activeSelf);
+        Load("物理消消乐关卡");
+        Assert.Equal("Static" + Stars(0), Anim("Level1"));
+        Assert.True(Find("Level1").GetComponent<Button>().interactable);
+    }
+
+    [Fact]
     public void TheBombLevelTeachesHintsAndBlowsThePenguinOff()
     {
         PlayerPrefs.SetInt("PFLevelIndex", 9);
