@@ -53,7 +53,8 @@ public static class Program
         {
             if (go.name != name) continue;
             var text = go.GetComponent<UnityEngine.UI.Text>() ?? go.GetComponentInChildren<UnityEngine.UI.Text>();
-            Console.WriteLine($"{name}: active={go.gameObject.activeInHierarchy} position={go.position}" + (text != null ? " text=\"" + text.text + "\"" : ""));
+            var anim = go.GetComponentInChildren<DragonBones.UnityArmatureComponent>()?.animation.lastAnimationState?.name;
+            Console.WriteLine($"{name}: active={go.gameObject.activeInHierarchy} position={go.position}" + (text != null ? " text=\"" + text.text + "\"" : "") + (anim != null ? " anim=" + anim : ""));
             return;
         }
         Console.WriteLine(name + ": not found");
