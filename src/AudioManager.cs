@@ -23,6 +23,7 @@ public class AudioManager : Singleton<AudioManager>
     Dictionary<string, AudioClip> dicAudio = new Dictionary<string, AudioClip>();//音效字典
     List<AudioData> listEffectPool = new List<AudioData>();//音效池
     List<AudioData> listVoicePool = new List<AudioData>();//语音池
+    Dictionary<GameObject, Coroutine> dicInitCoroutine = new Dictionary<GameObject, Coroutine>();//音源待回收的协程
 
 
     /// <summary>
@@ -327,6 +328,9 @@ public class AudioManager : Singleton<AudioManager>
             {
                 if (item.obj.activeSelf == false)
                 {
+                    // A sound stopped early still has its pending return to the pool, which must not
+                    // cut off the new sound.
+                    if (dicInitCoroutine.TryGetValue(item.obj, out Coroutine pending)) StopCoroutine(pending);
                     item.obj.SetActive(true);
                     item.obj.name = clip.name;
                     item.audio.clip = clip;
@@ -338,7 +342,7 @@ public class AudioManager : Singleton<AudioManager>
                     {
                         // Non-looping sounds return to the pool after their clip length. Looping
                         // ones stay active until StopEffect or StopAllEffectAndVoice.
-                        StartCoroutine(InitEffectAudio(clip.length, item));
+                        dicInitCoroutine[item.obj] = StartCoroutine(InitEffectAudio(clip.length, item));
                     }
                     b = true;
                     return item.audio;
@@ -358,7 +362,7 @@ public class AudioManager : Singleton<AudioManager>
                 listEffectPool.Add(data);
                 if (!loop)
                 {
-                    StartCoroutine(InitEffectAudio(clip.length, data));
+                    dicInitCoroutine[data.obj] = StartCoroutine(InitEffectAudio(clip.length, data));
                 }
                 b = true;
                 // Pooled objects must outlive scene loads, because the pool list keeps referencing
@@ -399,6 +403,9 @@ public class AudioManager : Singleton<AudioManager>
             {
                 if (item.obj.activeSelf == false)
                 {
+                    // A sound stopped early still has its pending return to the pool, which must not
+                    // cut off the new sound.
+                    if (dicInitCoroutine.TryGetValue(item.obj, out Coroutine pending)) StopCoroutine(pending);
                     item.obj.SetActive(true);
                     item.obj.name = clip.name;
                     item.audio.clip = clip;
@@ -406,7 +413,7 @@ public class AudioManager : Singleton<AudioManager>
                     item.audio.volume = PlayerPrefs.GetFloat("VoiceVolume");
                     item.audio.loop = false;
                     item.audio.Play();
-                    StartCoroutine(InitEffectAudio(clip.length, item));
+                    dicInitCoroutine[item.obj] = StartCoroutine(InitEffectAudio(clip.length, item));
                     b = true;
                     return item.audio;
                 }
@@ -423,7 +430,7 @@ public class AudioManager : Singleton<AudioManager>
                 data.audio.volume = PlayerPrefs.GetFloat("VoiceVolume");
                 data.audio.Play();
                 listVoicePool.Add(data);
-                StartCoroutine(InitEffectAudio(clip.length, data));
+                dicInitCoroutine[data.obj] = StartCoroutine(InitEffectAudio(clip.length, data));
                 b = true;
                 DontDestroyOnLoad(data.obj);
                 return data.audio;

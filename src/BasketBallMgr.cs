@@ -52,7 +52,7 @@ public class BasketBallMgr : MonoBehaviour
         MessageCenter.AddMsgListener("WVContinueBasketball", OnWVCOntinueBasketball);
         // Listeners are added in Awake so they exist before any Start sends a message. OnDestroy
         // removes them so a reloaded scene does not call destroyed objects.
-        Screen.orientation = ScreenOrientation.PortraitUpsideDown;
+        Screen.orientation = ScreenOrientation.Portrait;
     }
 
     void OnDestroy()

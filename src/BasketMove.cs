@@ -40,7 +40,7 @@ public class BasketMove : MonoBehaviour
         if (Mathf.Abs((dis - _originPos.y)) < 0.3f)
             return;
         //篮筐垂直移动
-        transform.DOMoveY(_originPos.y + Random.Range(-0.8f, 0.8f), Random.Range(3, 6)).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
+        transform.DOMoveY(dis, Random.Range(3, 6)).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
     }
 
     public void StopMove()

@@ -44,6 +44,7 @@ public class CeSuoMgr : MonoBehaviour
         MessageCenter.RemoveMsgListener("喷完", OnPenWan);
         MessageCenter.RemoveMsgListener("完成刷厕所", OnFinishSCS);
         MessageCenter.RemoveMsgListener("完成擦水渍", OnFinishCSZ);
+        Time.fixedDeltaTime = 0.02f;
     }
 
 
@@ -100,7 +101,7 @@ public class CeSuoMgr : MonoBehaviour
         Transform waterTr = GameObject.Find("水管头").transform;
         Singleton<Tips_Touch>.Instance.ShowClick(waterTr.position + Vector3.up);
         // The physics step shortens to 0.005 s (200 steps per second) during rinsing. It is set
-        // back to 0.02 s (50 per second) when the level ends.
+        // back to 0.02 s (50 per second) when the level ends or is left.
         Time.fixedDeltaTime = 0.005f;
     }
 

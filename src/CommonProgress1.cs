@@ -20,6 +20,7 @@ public class CommonProgress1 : MonoBehaviour
 
     private float _targetProgress;
     private float _curProgress;
+    private Sprite _uiSprite, _srSprite;//上一次创建的Sprite
 
     [SerializeField]
     private GameObject _pos;
@@ -101,9 +102,10 @@ public class CommonProgress1 : MonoBehaviour
         float height = tex.height;
         width = width <= 0 ? 1 : width;
         width = width >= tex.width ? tex.width : width;
-        // A new Sprite is made on each call.
+        // A new Sprite is made on each call; the one this made before is destroyed.
         Sprite sprite = Sprite.Create(tex, new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
-        _img.sprite = sprite;
+        if (_uiSprite != null) Destroy(_uiSprite);
+        _img.sprite = _uiSprite = sprite;
         _img.SetNativeSize();
     }
 
@@ -117,7 +119,8 @@ public class CommonProgress1 : MonoBehaviour
         height = height >= tex.height ? tex.height : height;
         // The pivot is at the bottom, so the bar grows upward.
         Sprite sprite = Sprite.Create(tex, new Rect(0, 0, width, height), new Vector2(0.5f, 0));
-        _sr.sprite = sprite;
+        if (_srSprite != null) Destroy(_srSprite);
+        _sr.sprite = _srSprite = sprite;
     }
 
     public void SetProgress(float progress)

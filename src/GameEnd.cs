@@ -5,7 +5,14 @@ public class GameEnd : MonoBehaviour {
     public Color[] BtnColors;
     public GameObject[] prefAnimations;
     private GameObject _obj;
+    private static GameEnd _instance;
     void Awake() {
+        // A reloaded scene brings another copy: only the first one is kept and listens.
+        if (_instance != null) {
+            Destroy(gameObject);
+            return;
+        }
+        _instance = this;
         MessageCenter.AddMsgListener("PLAY_GAMEEND_ANIM",OnPlayGameEndAnim);
         // The end animations are parented here, so they outlive the scene load and go only through
         // their delayed Destroy.

@@ -184,6 +184,8 @@ public class PFOnClickCtrl : MonoBehaviour {
     }
 
     private void OnMouseDown() {
+        // Only a shape that has finished its fall and can be handled is dropped.
+        if (!_isOnClick) { return; }
         Whereabouts();
     }
 

@@ -20,6 +20,8 @@ public class PenShui : MonoBehaviour
 
     float _colorA;
 
+    bool _isFinish;
+
     private void OnMouseDown()
     {
         _isDrag = true;
@@ -56,6 +58,9 @@ public class PenShui : MonoBehaviour
             if (_time >= 4)
             {
                 _spriteShui.color = Color.white;
+                // The finish message is queued once, however long the hose is still held.
+                if (_isFinish) { return; }
+                _isFinish = true;
                 Singleton<WaitToDoSomething>.Instance.WaitForTimeToDo(2,
                    () =>
                    {

@@ -24,6 +24,7 @@ public class UIBasketBallMgr : MonoBehaviour
     private Text _txtCurLevel;
     private int _curLevel;
     private int _targetScore;
+    private bool _isLoadLevel;
 
     [SerializeField]
     private GameObject _mask;
@@ -97,6 +98,12 @@ public class UIBasketBallMgr : MonoBehaviour
     /// <param name="isGetFourLetters"></param>
     public void LoadLevel(bool isNextLevel = true, float delay = 3,bool isGetFourLetters = false)
     {
+        // A round ends once: a later call (a ball still in flight scoring) changes nothing.
+        if (_isLoadLevel)
+        {
+            return;
+        }
+        _isLoadLevel = true;
         if (isNextLevel)
         {
             // The level is saved before the reload. BasketBallMgr.Init then reads it and wraps 11

@@ -53,6 +53,7 @@ public class BasketballTests : Game
     public void AShotThroughTheHoopRaisesTheScoreAndAMissDoesNot()
     {
         StartRound();
+        Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
         Shoot(2.5f);
         Assert.Equal("0", Text("CurScore"));
         Shoot(-0.6f);
@@ -81,6 +82,8 @@ public class BasketballTests : Game
         Assert.Equal("5", Text("CurScore"));
         Assert.Equal(2, PlayerPrefs.GetInt("CurLevel"));
         Assert.True(Find("Victory").activeSelf);
+        MessageCenter.DispatchMessage("Score"); // a ball still in flight
+        Assert.Equal(2, PlayerPrefs.GetInt("CurLevel"));
         Host.Wait(4.5f);
         Assert.Equal("2", Text("CurLevel"));
         Assert.Equal("0", Text("CurScore"));

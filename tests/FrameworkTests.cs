@@ -66,6 +66,19 @@ public class FrameworkTests : Game
     }
 
     [Fact]
+    public void AnEffectStoppedEarlyDoesNotCutOffTheSoundThatReusesItsSource()
+    {
+        Load("入口");
+        var audio = Singleton<AudioManager>.Instance;
+        var spray = audio.PlayEffect("喷雾调整前");
+        audio.StopEffect("喷雾调整前");
+        var water = audio.PlayEffect("冲水", true);
+        Assert.Same(spray, water);
+        Host.Wait(spray.clip.length + 0.5f);
+        Assert.True(water.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void PenguinStarsKeepTheBest()
     {
         var config = Singleton<PFJsonConfig>.Instance;

@@ -66,8 +66,8 @@ public class IronAndToiletTests : Game
 
     static void Rub() => Drag(2, -4, -1, 0, 1, 0, 1, -1, -1, -1, -1, -2, 1, -2);
 
-    [Fact]
-    public void UncloggingSprayingScrubbingRinsingAndWipingEndsTheLevel()
+    /// <summary>Unclogs, sprays and scrubs the toilet, up to the rinsing.</summary>
+    static void ToRinsing()
     {
         Enter("清洁厕所");
         Swipe(0, -2);
@@ -83,12 +83,32 @@ public class IronAndToiletTests : Game
         Rub();
         Host.Wait(2.5f);
         Assert.True(Find("Bubble").activeSelf);
-        Host.Down(2, -3); Host.Wait(4.1f); Host.Up();
+    }
+
+    [Fact]
+    public void UncloggingSprayingScrubbingRinsingAndWipingEndsTheLevel()
+    {
+        ToRinsing();
+        int rinsed = 0;
+        MessageCenter.MsgHandler onRinsed = m => rinsed += m.Key == "水" ? 1 : 0;
+        MessageCenter.AddMsgListener("喷完", onRinsed);
+        Host.Down(2, -3); Host.Wait(5); Host.Up();
         Host.Wait(2.5f);
+        MessageCenter.RemoveMsgListener("喷完", onRinsed);
+        Assert.Equal(1, rinsed);
         Assert.Null(Find("ShuaCeSuo"));
         Rub();
         Host.Wait(7.5f);
         Assert.NotNull(Find("GameEnd_清洁厕所(Clone)"));
+        Assert.Equal(0.02f, Time.fixedDeltaTime);
+    }
+
+    [Fact]
+    public void LeavingWhileRinsingSetsThePhysicsStepBack()
+    {
+        ToRinsing();
+        Assert.Equal(0.005f, Time.fixedDeltaTime);
+        Load("关卡选择");
         Assert.Equal(0.02f, Time.fixedDeltaTime);
     }
 

@@ -24,7 +24,9 @@ public class PenguinTests : Game
     public void ALevelWonShelteredSavesItsStarsAndMovesOn()
     {
         Play(1);
+        Host.Tap(0, 9); // the drop control, while the shape still falls in
         Host.Wait(1.2f);
+        Assert.Equal(RigidbodyType2D.Kinematic, Find("圆形(Clone)").GetComponent<Rigidbody2D>().bodyType);
         Host.Down(0.3f, 2.3f); Host.Move(20, 20, 0.3f); Host.Up();
         Assert.Equal(new Vector3(9, 5, 0), Find("圆形(Clone)").transform.position);
         Host.Down(9.3f, 5.3f); Host.Move(5.3f, 5.3f, 0.3f); Host.Up(); Host.Wait(0.3f);

@@ -11,8 +11,7 @@ public static partial class Scenes
         Kit.Obj("AudioManager").AddComponent<AudioManager>();
         Kit.Obj("UI_ShowAd").AddComponent<UI_ShowAd>();
         ExitDialog();
-        // GameEnd keeps itself across loads with no copy guard: built once a run.
-        if (GameObject.Find("GameEnd") == null) EndAnimations();
+        EndAnimations();
 
         var tg = Kit.Inactive(Kit.Canvas("TGCanvas"));
         var xy = Kit.Inactive(Kit.Canvas("XYCanvas"));
