@@ -49,7 +49,7 @@ public class BasketBallMgr : MonoBehaviour
         MessageCenter.AddMsgListener("NextBall", OnNextBall);
         MessageCenter.AddMsgListener("GetLetter", OnGetLetter);
         MessageCenter.AddMsgListener("FinishCurLevel", OnFinishCurLevel);
-        MessageCenter.AddMsgListener("WVContinueBasketball", OnWVCOntinueBasketball);
+        MessageCenter.AddMsgListener("WVContinueBasketball", OnWVContinueBasketball);
         // Listeners are added in Awake so they exist before any Start sends a message. OnDestroy
         // removes them so a reloaded scene does not call destroyed objects.
         Screen.orientation = ScreenOrientation.Portrait;
@@ -60,14 +60,14 @@ public class BasketBallMgr : MonoBehaviour
         MessageCenter.RemoveMsgListener("NextBall", OnNextBall);
         MessageCenter.RemoveMsgListener("GetLetter", OnGetLetter);
         MessageCenter.RemoveMsgListener("FinishCurLevel", OnFinishCurLevel);
-        MessageCenter.RemoveMsgListener("WVContinueBasketball", OnWVCOntinueBasketball);
+        MessageCenter.RemoveMsgListener("WVContinueBasketball", OnWVContinueBasketball);
     }
 
     /// <summary>
     /// 监听看视频之后重新开始游戏
     /// </summary>
     /// <param name="msgEntity"></param>
-    private void OnWVCOntinueBasketball(MessageEntity msgEntity)
+    private void OnWVContinueBasketball(MessageEntity msgEntity)
     {
         // The level-end flag is cleared first, because CreateBall and CreateBasket do nothing
         // while it is set.

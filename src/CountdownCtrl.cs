@@ -18,7 +18,7 @@ public class CountdownCtrl : MonoBehaviour
     private bool _isStartCountdown;
 
     public bool IsWatchVedio;
-    private int _watchVedioCount;
+    private int _watchVideoCount;
 
     void Awake()
     {
@@ -101,10 +101,10 @@ public class CountdownCtrl : MonoBehaviour
 
                         if (IsWatchVedio)
                         {
-                            _watchVedioCount++;
+                            _watchVideoCount++;
                             // Only the first timeout offers a video continue. The second one fails
                             // the round.
-                            if (_watchVedioCount < 2)
+                            if (_watchVideoCount < 2)
                             {
                                 WatchVideoContinue.Instance.SetContinueUI(0, true);
                             }

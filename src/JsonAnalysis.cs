@@ -24,8 +24,8 @@ public static class ConfigManagerByJson
         try
         {
             // The path is relative to a Resources folder and has no file extension.
-            TextAsset josnTextAsset = Resources.Load<TextAsset>(jsonPath);
-            configObj = JsonUtility.FromJson<T>(josnTextAsset.text);
+            TextAsset jsonTextAsset = Resources.Load<TextAsset>(jsonPath);
+            configObj = JsonUtility.FromJson<T>(jsonTextAsset.text);
         }
         catch (Exception)
         {

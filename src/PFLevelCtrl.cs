@@ -17,7 +17,7 @@ public class PFLevelCtrl : MonoBehaviour
     {
     }
 
-    public string[] GetTpyes()
+    public string[] GetTypes()
     {
         // Returns the serialized array itself, so changes to it reach this component.
         return _shapeTpye;

@@ -72,13 +72,13 @@ public class PFMgr : MonoBehaviour {
 
     public void CreateShape() {
         PFLevelCtrl levelScr = _levels[_index].GetComponent<PFLevelCtrl>();
-        _onClickScr.OnSetType(levelScr.GetTpyes(), levelScr.GetAcidRainTime());
+        _onClickScr.OnSetType(levelScr.GetTypes(), levelScr.GetAcidRainTime());
       
-        _ui.SetTipsType(levelScr.GetTpyes());
+        _ui.SetTipsType(levelScr.GetTypes());
     }
 
-    public void CreateNextShapeUI(string ShpaeName) {
-        _ui.NextShapeUI(ShpaeName);
+    public void CreateNextShapeUI(string shapeName) {
+        _ui.NextShapeUI(shapeName);
     }
 
     private void OnStartTime(MessageEntity msgEntity) {

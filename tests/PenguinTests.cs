@@ -43,7 +43,7 @@ public class PenguinTests : Game
         Assert.Equal(2, PlayerPrefs.GetInt("PFLevelBtn2"));
         Host.Click("Next");
         Host.Step();
-        Assert.Equal(new[] { "木桶", "长方形", "三角形" }, Find("PFLevel2").GetComponent<PFLevelCtrl>().GetTpyes());
+        Assert.Equal(new[] { "木桶", "长方形", "三角形" }, Find("PFLevel2").GetComponent<PFLevelCtrl>().GetTypes());
     }
 
     [Fact]
