@@ -183,7 +183,7 @@ public class BasketBallMgr : MonoBehaviour
     /// 测试用
     /// </summary>
     /// <param name="prefBall"></param>
-    private void QuickFinishLevel(GameObject prefBall)
+    private void TestShot(GameObject prefBall)
     {
         _curBasket.GetComponent<BasketMove>().StopMove();
         GameObject ball = Instantiate(prefBall);

@@ -7,7 +7,7 @@ public class Finger_Tips : Singleton<Finger_Tips> {
     Tweener _tweener;
     bool _isRotate;
     Transform _childTrans;
-    Vector2 _tempPos;
+    Vector2 _rotateCenter;
 	// Use this for initialization
 	void Start () {
         _originPos = transform.position;
@@ -17,11 +17,11 @@ public class Finger_Tips : Singleton<Finger_Tips> {
 	// Update is called once per frame
 	void Update () {
 
-        // Each frame the hand orbits _tempPos 3 degrees clockwise while the child turns 3 degrees
-        // back, keeping the finger upright. The speed depends on frame rate.
+        // Each frame the hand orbits _rotateCenter 3 degrees clockwise while the child turns 3
+        // degrees back, keeping the finger upright. The speed depends on frame rate.
         if (_isRotate)
         {
-            transform.RotateAround(_tempPos, Vector3.forward, -3);
+            transform.RotateAround(_rotateCenter, Vector3.forward, -3);
             _childTrans.Rotate(Vector3.forward, 3);
         }
     }
@@ -61,7 +61,7 @@ public class Finger_Tips : Singleton<Finger_Tips> {
     public void ShowRotateFinger(Vector2 pos)
     {
         this.gameObject.SetActive(true);
-        _tempPos = pos;
+        _rotateCenter = pos;
 
         // It starts one unit up and right of the pivot, an orbit radius of about 1.41 units.
         transform.position = pos + new Vector2(1, 1);

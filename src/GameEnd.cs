@@ -56,14 +56,14 @@ public class GameEnd : MonoBehaviour {
         _obj.transform.SetParent(transform,false);
         // The upper bound is exclusive, e.g. 4 colours give 0 to 3. An empty array gives 0, hence
         // the length checks.
-        int r = Random.Range(0,colors.Length);
-        int BtnR = Random.Range(0, BtnColors.Length);
+        int colorIndex = Random.Range(0,colors.Length);
+        int btnColorIndex = Random.Range(0, BtnColors.Length);
         if (colors.Length != 0) {
-            _obj.GetComponent<Game_Animations>().SetColor(colors[r]);
+            _obj.GetComponent<Game_Animations>().SetColor(colors[colorIndex]);
         }
         if (BtnColors.Length != 0)
         {
-            _obj.GetComponent<Game_Animations>().SetBtnColor(BtnColors[BtnR]);
+            _obj.GetComponent<Game_Animations>().SetBtnColor(BtnColors[btnColorIndex]);
         }
         
     }

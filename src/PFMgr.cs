@@ -60,7 +60,7 @@ public class PFMgr : MonoBehaviour {
 
     private void PFOnTipsHand(MessageEntity msgEntity) {
         // Once the level has failed, the hand hint is no longer shown or hidden.
-        if (isFail) { return; }
+        if (_isFail) { return; }
         _handTips.SetActive((bool)msgEntity.Value[0]);
     }
 
@@ -105,10 +105,10 @@ public class PFMgr : MonoBehaviour {
         }
     }
 
-    private bool isFail;
+    private bool _isFail;
     public void Fail() {
-        if (isFail) { return; }
-        isFail = true;
+        if (_isFail) { return; }
+        _isFail = true;
         Singleton<UI_ShowAd>.Instance.LoadNShow(false);
         Singleton<AudioManager>.Instance.PlayEffect("游戏结束", false);
 
@@ -126,7 +126,7 @@ public class PFMgr : MonoBehaviour {
 
     public void Victory() {
         // A level that has already failed can't also be won.
-        if (isFail) return;
+        if (_isFail) return;
         _nextUI.SetActive(true);
         Debug.Log("胜利");
         Singleton<UI_ShowAd>.Instance.LoadNShow(false);

@@ -163,7 +163,7 @@ public class PFOnClickCtrl : MonoBehaviour {
         if (Input.GetTouch(0).tapCount == 2) {
             if (Input.GetTouch(0).phase == TouchPhase.Began) {
                 if (!_isShape) {
-                    Whereabouts();
+                    Drop();
                 }
             }
         }
@@ -186,18 +186,18 @@ public class PFOnClickCtrl : MonoBehaviour {
     private void OnMouseDown() {
         // Only a shape that has finished its fall and can be handled is dropped.
         if (!_isOnClick) { return; }
-        Whereabouts();
+        Drop();
     }
 
     /// <summary>
     /// Drops the current shape: the hint advances, physics is handed to the shape, input is locked
     /// and the next shape is spawned.
     /// </summary>
-    private void Whereabouts() {
+    private void Drop() {
         Singleton<AudioManager>.Instance.PlayEffect("点击", false);
         PFMgr.Instance.NextType();
         PFShapeCtrl shapeScr = _shape.GetComponent<PFShapeCtrl>();
-        shapeScr.Whereabouts();
+        shapeScr.Drop();
         shapeScr.enabled = false;//禁用性脚本
         _isOnClick = false;
         _dottedLines[0].transform.parent.gameObject.SetActive(false);

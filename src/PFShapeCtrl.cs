@@ -27,7 +27,7 @@ public class PFShapeCtrl : MonoBehaviour {
         }
     }
 
-    public void Whereabouts() {
+    public void Drop() {
         GetComponent<Collider2D>().isTrigger = false;
         GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
         if (!_isTips) { return; }

@@ -8,7 +8,7 @@ public class PFTipsUI : MonoBehaviour {
 
     private bool _isTipsUI;
     private int _index;
-    private int maxIndex;
+    private int _maxIndex;
     [SerializeField]
     private Transform _tips;//箱子提示
     [SerializeField]
@@ -24,7 +24,7 @@ public class PFTipsUI : MonoBehaviour {
                 if (Tips1) { return; }
                 Tips1 = true;
                 _index = 1;
-                maxIndex = 4;
+                _maxIndex = 4;
                 // Called on _tips.position.x, a world coordinate, but the movement is applied as a
                 // local move.
                 _tips.DOLocalMoveX(_tips.position.x + 5, 1).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
@@ -35,7 +35,7 @@ public class PFTipsUI : MonoBehaviour {
                 if (Tips2) { return; }
                 Tips2 = true;
                 _index = 4;
-                maxIndex = 5;
+                _maxIndex = 5;
                 SetTipsUI();
                 VoiceManager.Instance.PlayVoices("跷跷板，物品掉落在跷跷板上可以产生不同的效果哦");
                 break;
@@ -45,7 +45,7 @@ public class PFTipsUI : MonoBehaviour {
                 _index = 5;
                 // For level 9, the pages run from child 5 up to, but not including, the last
                 // child.
-                maxIndex = transform.childCount - 1;
+                _maxIndex = transform.childCount - 1;
                 SetTipsUI();
                 VoiceManager.Instance.PlayVoices("炸弹可以炸开旁边所有的物品");
                 break;
@@ -70,7 +70,7 @@ public class PFTipsUI : MonoBehaviour {
             };
             _index++;
             // Closes the tutorial when the page range ends; for level 0 that means pages 1 to 3.
-            if (_index >= maxIndex) {
+            if (_index >= _maxIndex) {
                 gameObject.SetActive(false);
                 return;
             }

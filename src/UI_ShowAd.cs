@@ -101,9 +101,9 @@ public class UI_ShowAd : Singleton<UI_ShowAd>
         // interval.
         lastTimeInterval = DateTime.Now;
     }
-    public void LoadNShow(bool _nextAdDelay = false)
+    public void LoadNShow(bool nextAdDelay = false)
     {
-        NextAdDelay = _nextAdDelay;
+        NextAdDelay = nextAdDelay;
         LoadNative();
         // A zero-delay Invoke runs the show on a later frame, after the load call has returned.
         Invoke("Invoke_ShowNativeAd", 0f);

@@ -109,7 +109,7 @@ public class WatchVideoContinue : MonoBehaviour
         Time.timeScale = 1;
         _continueUI.SetActive(false);
         _reciprocalUI.gameObject.SetActive(true);
-        StartCoroutine(Reciprocal());
+        StartCoroutine(CountdownToContinue());
     }
 
     public void FailVideoBasketBall()
@@ -215,7 +215,7 @@ public class WatchVideoContinue : MonoBehaviour
     }
 
     //倒计时 继续游戏
-    private IEnumerator Reciprocal()
+    private IEnumerator CountdownToContinue()
     {
         int i = _reciprocalPres.Length;
         while (i > 0)
