@@ -46,17 +46,17 @@ public class AudioManager : Singleton<AudioManager>
         }
         // Mute state comes from the stored volume. Any value other than the default counts as
         // muted, so a stored 0 means muted and a stored 0.4 means playing.
-        muteBGM = PlayerPrefs.GetFloat("BGMVolume") == defaultBGMVolume ? false : true;
+        muteBGM = PlayerPrefs.GetFloat("BGMVolume") != defaultBGMVolume;
         if (!PlayerPrefs.HasKey("EffectVolume"))
         {
             PlayerPrefs.SetFloat("EffectVolume", defaultEffectVolume);
         }
-        muteEffect = PlayerPrefs.GetFloat("EffectVolume") == defaultEffectVolume ? false : true;
+        muteEffect = PlayerPrefs.GetFloat("EffectVolume") != defaultEffectVolume;
         if (!PlayerPrefs.HasKey("VoiceVolume"))
         {
             PlayerPrefs.SetFloat("VoiceVolume", defaultVoiceVolume);
         }
-        muteVoice = PlayerPrefs.GetFloat("VoiceVolume") == defaultVoiceVolume ? false : true;
+        muteVoice = PlayerPrefs.GetFloat("VoiceVolume") != defaultVoiceVolume;
 
         // An inspector-set muteVoiceForever forces voice mute at startup and writes 0 to
         // VoiceVolume.
@@ -320,7 +320,6 @@ public class AudioManager : Singleton<AudioManager>
         AudioClip clip = null;
         if (dicAudio.TryGetValue(effectName, out clip))
         {
-            bool b = false;
             Debug.Log(clip.name);
             // An inactive object is free and gets reused. When none is free a new one is added, so
             // the pool grows to the peak number of simultaneous sounds and never shrinks.
@@ -344,32 +343,26 @@ public class AudioManager : Singleton<AudioManager>
                         // ones stay active until StopEffect or StopAllEffectAndVoice.
                         dicInitCoroutine[item.obj] = StartCoroutine(InitEffectAudio(clip.length, item));
                     }
-                    b = true;
                     return item.audio;
                 }
             }
-            if (!b)
+            AudioData data = new AudioData();
+            data.obj = new GameObject(clip.name);
+            data.audio = data.obj.AddComponent<AudioSource>();
+            data.audio.clip = clip;
+            data.audio.playOnAwake = false;
+            data.audio.loop = loop;
+            data.audio.volume = PlayerPrefs.GetFloat("EffectVolume");
+            data.audio.Play();
+            listEffectPool.Add(data);
+            if (!loop)
             {
-                AudioData data;
-                data = new AudioData();
-                data.obj = new GameObject(clip.name);
-                data.audio = data.obj.AddComponent<AudioSource>();
-                data.audio.clip = clip;
-                data.audio.playOnAwake = false;
-                data.audio.loop = loop;
-                data.audio.volume = PlayerPrefs.GetFloat("EffectVolume");
-                data.audio.Play();
-                listEffectPool.Add(data);
-                if (!loop)
-                {
-                    dicInitCoroutine[data.obj] = StartCoroutine(InitEffectAudio(clip.length, data));
-                }
-                b = true;
-                // Pooled objects must outlive scene loads, because the pool list keeps referencing
-                // them.
-                DontDestroyOnLoad(data.obj);
-                return data.audio;
+                dicInitCoroutine[data.obj] = StartCoroutine(InitEffectAudio(clip.length, data));
             }
+            // Pooled objects must outlive scene loads, because the pool list keeps referencing
+            // them.
+            DontDestroyOnLoad(data.obj);
+            return data.audio;
         }
         else
         {
@@ -397,7 +390,6 @@ public class AudioManager : Singleton<AudioManager>
         AudioClip clip = null;
         if (dicAudio.TryGetValue(voiceName, out clip))
         {
-            bool b = false;
             Debug.Log(clip.name);
             foreach (AudioData item in listVoicePool)
             {
@@ -414,27 +406,21 @@ public class AudioManager : Singleton<AudioManager>
                     item.audio.loop = false;
                     item.audio.Play();
                     dicInitCoroutine[item.obj] = StartCoroutine(InitEffectAudio(clip.length, item));
-                    b = true;
                     return item.audio;
                 }
             }
-            if (!b)
-            {
-                AudioData data;
-                data = new AudioData();
-                data.obj = new GameObject(clip.name);
-                data.audio = data.obj.AddComponent<AudioSource>();
-                data.audio.clip = clip;
-                data.audio.playOnAwake = false;
-                data.audio.loop = false;
-                data.audio.volume = PlayerPrefs.GetFloat("VoiceVolume");
-                data.audio.Play();
-                listVoicePool.Add(data);
-                dicInitCoroutine[data.obj] = StartCoroutine(InitEffectAudio(clip.length, data));
-                b = true;
-                DontDestroyOnLoad(data.obj);
-                return data.audio;
-            }
+            AudioData data = new AudioData();
+            data.obj = new GameObject(clip.name);
+            data.audio = data.obj.AddComponent<AudioSource>();
+            data.audio.clip = clip;
+            data.audio.playOnAwake = false;
+            data.audio.loop = false;
+            data.audio.volume = PlayerPrefs.GetFloat("VoiceVolume");
+            data.audio.Play();
+            listVoicePool.Add(data);
+            dicInitCoroutine[data.obj] = StartCoroutine(InitEffectAudio(clip.length, data));
+            DontDestroyOnLoad(data.obj);
+            return data.audio;
         }
         else
         {
