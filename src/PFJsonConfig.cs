@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.IO;
-
+using System.Text;
 
 /// <summary>
 /// 物理消消乐数据配置
 /// </summary>
-using System.Text;
-
 [System.Serializable]
 public class PFJson
 {
@@ -33,10 +31,6 @@ public class PFJsonConfig : Singleton<PFJsonConfig>
 
     //存储路径
     string _path;
-    //Json路径
-    string _pathJson;
-
-    PFJson _pFJson;
 
     private void Awake()
     {
@@ -60,12 +54,12 @@ public class PFJsonConfig : Singleton<PFJsonConfig>
     /// </summary>
     public void SetJson(int level, int star)
     {
-        _pFJson = LoadJson();
+        PFJson pFJson = LoadJson();
         // Keeps the best rating: an equal or higher star count overwrites, a lower one is ignored.
-        if (_pFJson.PFDatas[level].Star <= star)
+        if (pFJson.PFDatas[level].Star <= star)
         {
-            _pFJson.PFDatas[level].Star = star;
-            SaveJson(_pFJson);
+            pFJson.PFDatas[level].Star = star;
+            SaveJson(pFJson);
         }
     }
 
@@ -79,10 +73,7 @@ public class PFJsonConfig : Singleton<PFJsonConfig>
             // No file yields null, not an empty PFJson.
             return null;
         }
-        _pathJson = File.ReadAllText(_path);
-
-        PFJson pFJson = JsonUtility.FromJson<PFJson>(_pathJson);
-        return pFJson;
+        return JsonUtility.FromJson<PFJson>(File.ReadAllText(_path));
     }
 
     /// <summary>

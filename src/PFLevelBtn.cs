@@ -11,8 +11,6 @@ public class PFLevelBtn : MonoBehaviour
     public int LevelIndex;
 
     int _index;
-    //骨骼关卡配置
-    PFJson _pFJson;
     //星级
     int _star;
     UnityArmatureComponent _btnDB;
@@ -49,7 +47,7 @@ public class PFLevelBtn : MonoBehaviour
             _btn.interactable = true;
             _btnDB.animation.Play("Static" + _star, 1);
         }
-        _btnDB.AddDBEventListener(DragonBones.EventObject.COMPLETE, OnIdle);
+        _btnDB.AddDBEventListener(EventObject.COMPLETE, OnIdle);
     }
 
     void OnIdle(string type, EventObject eventObject)

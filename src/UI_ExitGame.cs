@@ -22,8 +22,7 @@ public class UI_ExitGame : Singleton<UI_ExitGame>
         {
             if (_spreadUIList == null)
             {
-                _spreadUIList = new List<SpreadUINode>();
-                // The configured list replaces the new empty one; it is fetched once, then cached.
+                // The configured list is fetched once, then cached.
                 _spreadUIList = Singleton<UIMoreGameConfig>.Instance.SpreadUIList;
             }
             return _spreadUIList;
