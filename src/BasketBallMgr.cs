@@ -99,7 +99,7 @@ public class BasketBallMgr : MonoBehaviour
     {
         // A saved level outside 1..10 is reset to 1, so play loops back to 1 after level 10.
         if (PlayerPrefs.GetInt("CurLevel") <= 0 ||
-            PlayerPrefs.GetInt("CurLevel") > 10)
+            PlayerPrefs.GetInt("CurLevel") > _levelGoal.Length)
             PlayerPrefs.SetInt("CurLevel", 1);
 
         _curLevel = PlayerPrefs.GetInt("CurLevel");
