@@ -22,7 +22,7 @@ public class CloudMove : MonoBehaviour
             transform.DOMoveX(-13f, Duration).SetEase(Ease.Linear).OnComplete(() =>
             {
                 transform.position = new Vector3(12f, Random.Range(4f, 8.5f));
-                Duration = Random.Range(18, 30); ;
+                Duration = Random.Range(18, 30);
                 // The recursion runs again only from OnComplete, so each cloud has just one tween
                 // at a time.
                 Move();

@@ -11,7 +11,7 @@ public class Finger_Tips : Singleton<Finger_Tips> {
 	// Use this for initialization
 	void Start () {
         _originPos = transform.position;
-        _childTrans = transform.Find("Finger").GetComponent<Transform>();
+        _childTrans = transform.Find("Finger");
     }
 	
 	// Update is called once per frame

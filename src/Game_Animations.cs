@@ -38,8 +38,8 @@ public class Game_Animations : MonoBehaviour {
         _txtTitle.text = LanguageLocalization.GetLanguage(TitleKey);//设置字幕
 
         //添加播放监听事件
-        _leftBone.AddDBEventListener(DragonBones.EventObject.COMPLETE, OnLeftBoneAnimComplete);
-        _rightBone.AddDBEventListener(DragonBones.EventObject.COMPLETE, OnRightBoneAnimComplete);
+        _leftBone.AddDBEventListener(EventObject.COMPLETE, OnLeftBoneAnimComplete);
+        _rightBone.AddDBEventListener(EventObject.COMPLETE, OnRightBoneAnimComplete);
 
         _isAnimFinish = false;//初始化动画播放情况
     }

@@ -39,7 +39,7 @@ public class MoveItemColorClothe : MoveItemBase
             //音频
             Singleton<AudioManager>.Instance.PlayEffect("叠衣服1");
 
-            transform.DOMove(collision.transform.Find("Pos").transform.position, 1);
+            transform.DOMove(collision.transform.Find("Pos").position, 1);
             transform.DOScale(0, 1.5f);
             transform.GetComponent<SpriteRenderer>().DOFade(0, 1.5f);
             MessageCenter.DispatchMessage("衣服分类", new MessageEntity("Color"));

@@ -58,7 +58,7 @@ public class MoveItemLaJi : MoveItemBase
                 Singleton<AudioManager>.Instance.PlayEffect("垃圾瓶子");
             }
 
-            transform.DOMove(collision.transform.Find("Pos").transform.position, 1);
+            transform.DOMove(collision.transform.Find("Pos").position, 1);
             transform.DOScale(0, 1.5f);
             transform.GetComponent<SpriteRenderer>().DOFade(0, 1.5f);
             MessageCenter.DispatchMessage("捡垃圾");

@@ -35,7 +35,7 @@ public class PFBombCtrl : MonoBehaviour
             _teXiao.Play();
             Singleton<AudioManager>.Instance.PlayEffect("炸弹");
             Debug.Log("爆炸");
-            Collider2D[] cols = Physics2D.OverlapCircleAll(gameObject.transform.position, _radius);
+            Collider2D[] cols = Physics2D.OverlapCircleAll(transform.position, _radius);
             foreach (var item in cols)
             {
                 if (item.GetComponent<Rigidbody2D>() != null)

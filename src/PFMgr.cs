@@ -131,7 +131,7 @@ public class PFMgr : MonoBehaviour {
         Debug.Log("胜利");
         Singleton<UI_ShowAd>.Instance.LoadNShow(false);
         Singleton<AudioManager>.Instance.PlayEffect("胜利", false);
-        MessageCenter.DispatchMessage("PFOnPlayPenguinDb", new MessageEntity(null, new object[] { "Happy" }));
+        MessageCenter.DispatchMessage("PFOnPlayPenguinDb", new MessageEntity(null, "Happy"));
         GetComponentInChildren<ParticleSystem>().Play();
         // JudgeStar runs before the increment, so the stars are saved against the level just
         // finished.

@@ -23,7 +23,7 @@ public class PFShapeCtrl : MonoBehaviour {
         // After 10 s without a drop, the hand hint is shown, and only once.
         if (_time >= 10) {
             _isTips = true;
-            MessageCenter.DispatchMessage("PFOnTipsHand", new MessageEntity(null, new object[] { true }));
+            MessageCenter.DispatchMessage("PFOnTipsHand", new MessageEntity(null, true));
         }
     }
 
@@ -31,7 +31,7 @@ public class PFShapeCtrl : MonoBehaviour {
         GetComponent<Collider2D>().isTrigger = false;
         GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
         if (!_isTips) { return; }
-        MessageCenter.DispatchMessage("PFOnTipsHand", new MessageEntity(null, new object[] { false }));
+        MessageCenter.DispatchMessage("PFOnTipsHand", new MessageEntity(null, false));
     }
 
     public Transform[] GetPos() {

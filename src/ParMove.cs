@@ -45,7 +45,7 @@ public class ParMove : MonoBehaviour
 
     public void Play()
     {
-        if (par.isStopped) par.transform.GetComponent<ParticleSystem>().Play();
+        if (par.isStopped) par.Play();
     }
 
     public void SetTarget(Transform transform)

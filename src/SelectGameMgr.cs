@@ -65,7 +65,7 @@ public class SelectGameMgr : MonoBehaviour {
         foreach (var item in _dicBones.Keys)
         {
             item.gameObject.GetComponent<Image>().color = Color.grey;
-            go.gameObject.GetComponent<Image>().color = Color.white;
+            go.GetComponent<Image>().color = Color.white;
             _dicBones[item].animation.Stop();
 
             if (go.GetComponent<Button>() == item)

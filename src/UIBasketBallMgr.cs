@@ -173,7 +173,7 @@ public class UIBasketBallMgr : MonoBehaviour
         ShowUIObj(_goCleanShot);
         // The clean-shot grade also indexes _addTimeSprite, so it must be within that array's
         // length.
-        ShowAddTime(((int)me.Value[0]));
+        ShowAddTime((int)me.Value[0]);
         OnScore(me);
     }
 
