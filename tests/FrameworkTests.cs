@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the jobs rest on, in the own classes and the first commit's code.</summary>
+/// <summary>The rules the jobs rest on: messages, delays, voices, audio, saved stars, dragging and gestures.</summary>
 public class FrameworkTests : Game
 {
     [Fact]

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The mends of the first commit's faults that no scene test already reaches.</summary>
-public class MendTests : Game
+/// <summary>Basketball rules no scene test reaches: the moving hoop's swing and the saved level.</summary>
+public class BasketballRuleTests : Game
 {
     [Fact]
     public void AHoopMovedInItsFirstFrameSwingsAroundItsOwnPlace()
